@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class CarSpawnerParked : MonoBehaviour {
+
+	public GameObject[] cars;
+
+	void Start () {
+		// The int Random.Range excludes its upper bound, so any index is valid. An empty cars
+		// array still throws here.
+		GameObject car = Instantiate (cars[Random.Range(0, cars.Length)], transform.position, transform.rotation) as GameObject;
+	}
+	
+	void Update () {
+	
+	}
+}

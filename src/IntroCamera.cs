@@ -39,7 +39,7 @@ public class IntroCamera : MonoBehaviour {
 		while(true) {
 			foreach(Transform tf in targets) {
 
-				gameObject.GetComponent<SmoothFollow2>().curTarget = gameObject.GetComponent<SmoothFollow2>().targets[0];
+				gameObject.GetComponent<SmoothFollow2>().curTarget = tf;
 				yield return new WaitForSeconds(3.0f);
 			}
 		}

@@ -19,12 +19,12 @@ public class LevelBlockEnder : MonoBehaviour {
 	
 	}
 
-	// Destruye el gameobject de block del suelo que haya llegado al final, es decir los que tengan el body collider END
+	// Apaga el gameobject de block del suelo que haya llegado al final, es decir los que tengan el body collider END
 	void OnTriggerEnter(Collider other) {
-		// Each road block reaching this trigger is removed and adds 1 to score, so score counts
-		// the blocks passed.
+		// Each road block reaching this trigger is turned off for reuse by the pools and adds 1
+		// to score, so score counts the blocks passed.
 		if (other.gameObject.tag == "levelBlock") {
-			Destroy (other.gameObject);
+			other.gameObject.SetActive (false);
 			levelController.score += passBlockScoreValue;
 		}
 

@@ -1,0 +1,93 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Plays the engine's part: starts the game, goes from the title to level 1, rides it to the
+/// end of its time and reports the contacts that the physics engine would, then prints what the
+/// game computed.
+/// </summary>
+public static class Program {
+
+	const float step = 0.02f;
+
+	public static void Main () {
+		Host.reset ();
+		Host.scenes[0] = Scenes.startUp;
+		Host.scenes[1] = Scenes.mainMenu;
+		Host.scenes[3] = Scenes.mainLevel;
+		Application.LoadLevel (0);
+		while (Application.loadedLevel != 1) {
+			Host.step (step);
+		}
+		GameObject master = GameObject.Find ("GameMaster");
+		ObjectPool pool = master.GetComponent<ObjectPool> ();
+		System.Console.WriteLine ("start-up: " + pool.carsList.Count + " cars, " + pool.cowsRunningList.Count + " cows, "
+			+ pool.levelBlockResList.Count + " house blocks pooled, title loaded");
+		Host.run (1f, step);
+		System.Console.WriteLine ("main menu: store started " + Soomla.Store.SoomlaStore.Initialized + ", hero shown " + GameObject.Find ("TitleHero").activeSelf);
+
+		// The selection screen's go button takes the player to the main level.
+		Application.LoadLevel (3);
+		Host.run (1f, step);
+		MainLevelCtl level = GameObject.Find ("ControlsCanvas").GetComponent<MainLevelCtl> ();
+		level.startLevel (1);
+		System.Console.WriteLine ("level 1: " + level.passScore + " deliveries in " + level.levelTime + " s");
+		Transform hero = GameObject.Find ("GameHero").transform;
+		while (!level.gameOver) {
+			Host.step (step);
+			contacts (pool, hero);
+		}
+		Host.run (3f, step);
+
+		GameMaster gameMaster = master.GetComponent<GameMaster> ();
+		System.Console.WriteLine ("score: " + level.score);
+		System.Console.WriteLine ("bucks: " + level.bucks);
+		System.Console.WriteLine ("deliveries: " + level.pizzasDelivered);
+		System.Console.WriteLine ("missed deliveries: " + (level.passScore - level.pizzasDelivered));
+		System.Console.WriteLine ("unlocked level: " + gameMaster.unlockedLevel);
+		System.Console.WriteLine ("saved progress: " + PlayerPrefs.GetString ("progress"));
+	}
+
+	static GameObject target;
+	static float throwTime;
+
+	/// <summary>What the physics engine would report this frame.</summary>
+	static void contacts (ObjectPool pool, Transform hero) {
+		GameObject rider = hero.FindChild ("PlayerCollider").gameObject;
+		List<GameObject> pickups = new List<GameObject> (pool.pickupList);
+		pickups.AddRange (pool.coinList);
+		foreach (GameObject pickup in pickups) {
+			if (pickup.activeInHierarchy && System.Math.Abs (pickup.transform.position.z - hero.position.z) < 1f) {
+				rider.SendMessage ("OnCollisionEnter", new Collision (pickup));
+			}
+		}
+
+		List<GameObject> blocks = new List<GameObject> (pool.levelBlockResList);
+		blocks.AddRange (pool.levelBlockResRoadsList);
+		GameObject ender = GameObject.Find ("LevelBlockEnder");
+		foreach (GameObject block in blocks) {
+			if (block.activeInHierarchy && block.transform.position.z < ender.transform.position.z) {
+				ender.SendMessage ("OnTriggerEnter", block.GetComponent<Collider> ());
+			}
+		}
+
+		// A box thrown at a customer's target ahead reaches it half a second later.
+		GameObject box = GameObject.Find ("PizzaBox(Clone)");
+		if (box != null && target != null && Time.time - throwTime >= 0.5f) {
+			box.SendMessage ("OnTriggerEnter", target.GetComponent<Collider> ());
+			target = null;
+		}
+		if (box == null) {
+			foreach (GameObject block in pool.levelBlockResList) {
+				Transform spot = block.transform.FindChild ("PizzaTarget");
+				float ahead = spot.position.z - hero.position.z;
+				if (spot.gameObject.activeInHierarchy && ahead > 3f && ahead < 8f) {
+					target = spot.gameObject;
+					throwTime = Time.time;
+					hero.GetComponent<HeroController> ().throwPizza ();
+					break;
+				}
+			}
+		}
+	}
+}

@@ -13,16 +13,11 @@ public class ChasePickupTests : GameTest {
 
 	static Pickup pickup () {
 		load (3);
-		var go = make ("Pizza");
-		go.AddComponent<Collider> ();
-		go.AddComponent<Rigidbody> ();
-		go.AddComponent<AudioSource> ();
-		var p = go.AddComponent<Pickup> ();
-		p.smokePuff = make ("Puff", go, "Untagged", false);
-		p.landSound = new AudioClip ("land");
+		GameObject go = find<ObjectPool> ("GameMaster").pickupList[0];
 		go.transform.position = Vector3.right * 50;
+		go.SetActive (true);
 		Host.step ();
-		return p;
+		return go.GetComponent<Pickup> ();
 	}
 
 	/// Chases once the hero leaves; puffs while puffs last.

@@ -33,9 +33,15 @@ public static class Program {
 		level.startLevel (1);
 		System.Console.WriteLine ("level 1: " + level.passScore + " deliveries in " + level.levelTime + " s");
 		Transform hero = GameObject.Find ("GameHero").transform;
+		GameObject rider = hero.FindChild ("PlayerCollider").gameObject;
+		GameObject ender = GameObject.Find ("LevelBlockEnder");
+		List<GameObject> pickups = new List<GameObject> (pool.pickupList);
+		pickups.AddRange (pool.coinList);
+		List<GameObject> blocks = new List<GameObject> (pool.levelBlockResList);
+		blocks.AddRange (pool.levelBlockResRoadsList);
 		while (!level.gameOver) {
 			Host.step (step);
-			contacts (pool, hero);
+			contacts (pool, hero, rider, ender, pickups, blocks);
 		}
 		Host.run (3f, step);
 
@@ -52,19 +58,13 @@ public static class Program {
 	static float throwTime;
 
 	/// <summary>What the physics engine would report this frame.</summary>
-	static void contacts (ObjectPool pool, Transform hero) {
-		GameObject rider = hero.FindChild ("PlayerCollider").gameObject;
-		List<GameObject> pickups = new List<GameObject> (pool.pickupList);
-		pickups.AddRange (pool.coinList);
+	static void contacts (ObjectPool pool, Transform hero, GameObject rider, GameObject ender, List<GameObject> pickups, List<GameObject> blocks) {
 		foreach (GameObject pickup in pickups) {
 			if (pickup.activeInHierarchy && System.Math.Abs (pickup.transform.position.z - hero.position.z) < 1f) {
 				rider.SendMessage ("OnCollisionEnter", new Collision (pickup));
 			}
 		}
 
-		List<GameObject> blocks = new List<GameObject> (pool.levelBlockResList);
-		blocks.AddRange (pool.levelBlockResRoadsList);
-		GameObject ender = GameObject.Find ("LevelBlockEnder");
 		foreach (GameObject block in blocks) {
 			if (block.activeInHierarchy && block.transform.position.z < ender.transform.position.z) {
 				ender.SendMessage ("OnTriggerEnter", block.GetComponent<Collider> ());

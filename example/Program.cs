@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Plays the engine's part: starts the game, goes from the title to level 1, rides it to the
-/// end of its time and reports the contacts that the physics engine would, then prints what the
-/// game computed.
+/// Plays the engine's part: starts the game, goes from the title through the selection screen and
+/// the level select to level 1, rides it to the end of its time and reports the contacts that the
+/// physics engine would, prints what the game computed, then goes back to the main menu.
 /// </summary>
 public static class Program {
 
@@ -14,6 +14,7 @@ public static class Program {
 		Host.reset ();
 		Host.scenes[0] = Scenes.startUp;
 		Host.scenes[1] = Scenes.mainMenu;
+		Host.scenes[2] = Scenes.selectionScreen;
 		Host.scenes[3] = Scenes.mainLevel;
 		Application.LoadLevel (0);
 		while (Application.loadedLevel != 1) {
@@ -26,11 +27,15 @@ public static class Program {
 		Host.run (1f, step);
 		System.Console.WriteLine ("main menu: store started " + Soomla.Store.SoomlaStore.Initialized + ", hero shown " + GameObject.Find ("TitleHero").activeSelf);
 
-		// The selection screen's go button takes the player to the main level.
-		Application.LoadLevel (3);
+		// The player presses Play, the selection screen's go button, then level 1's button.
+		GameObject.Find ("MainMenu").GetComponent<MainMenuCtl> ().loadSelectionScreen ();
 		Host.run (1f, step);
+		GameObject.Find ("SelectionScreen").GetComponent<SelectionScreen> ().loadMainLevel ();
+		Host.run (1f, step);
+		System.Console.WriteLine ("level select shown: " + GameObject.Find ("LevelSelect").activeSelf);
+		GameObject.Find ("ControlsCanvas").GetComponent<MainLevelCtl> ().startLevel (1);
+		Host.step (step);
 		MainLevelCtl level = GameObject.Find ("ControlsCanvas").GetComponent<MainLevelCtl> ();
-		level.startLevel (1);
 		System.Console.WriteLine ("level 1: " + level.passScore + " deliveries in " + level.levelTime + " s");
 		Transform hero = GameObject.Find ("GameHero").transform;
 		GameObject rider = hero.FindChild ("PlayerCollider").gameObject;
@@ -52,6 +57,9 @@ public static class Program {
 		System.Console.WriteLine ("missed deliveries: " + (level.passScore - level.pizzasDelivered));
 		System.Console.WriteLine ("unlocked level: " + gameMaster.unlockedLevel);
 		System.Console.WriteLine ("saved progress: " + PlayerPrefs.GetString ("progress"));
+		level.goToMainMenu ();
+		Host.step (step);
+		System.Console.WriteLine ("ended in scene " + Application.loadedLevel);
 	}
 
 	static GameObject target;

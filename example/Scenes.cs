@@ -195,6 +195,11 @@ public static class Scenes {
 		ctl.buttonSound.AddComponent<LocalizedText> ().keyValue = "OPTIONS_SOUNDON";
 	}
 
+	/// <summary>Scene 2: the selection screen, with the script of its go button.</summary>
+	public static void selectionScreen () {
+		add<SelectionScreen> ("SelectionScreen");
+	}
+
 	/// <summary>Scene 3: the main level, with the level select, the rider and the street's start.</summary>
 	public static void mainLevel () {
 		GameObject canvas = make ("ControlsCanvas");

@@ -41,7 +41,7 @@ public class MainLevelCtl : MonoBehaviour {
 		streetSpawner = GameObject.Find ("LevelSpawner").GetComponent<StreeSpawner> ();
 		gameMaster.GetComponent<ObjectPool> ().disableObjects ();
 		if (gameMaster.restartLevel) {
-			startLevel (gameMaster.currentLevel);
+			beginLevel ();
 		} else {
 			levelSelectPanel.SetActive (true);
 			introCamera.startIntroScene ();
@@ -86,10 +86,16 @@ public class MainLevelCtl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The level buttons' handler; also run on a restart.
+	/// The level buttons' handler: the chosen level starts from a fresh load of this scene, as on
+	/// a retry, so that every script reads it in its Start.
 	/// </summary>
 	public void startLevel (int level) {
 		gameMaster.currentLevel = level;
+		retryLevel ();
+	}
+
+	void beginLevel () {
+		int level = getCurrentLevel ();
 		levelSelectPanel.SetActive (false);
 		introCamera.stopIntroScene ();
 		passScore = getLevelArray () [level, 0];
@@ -171,6 +177,14 @@ public class MainLevelCtl : MonoBehaviour {
 	public void retryLevel () {
 		gameMaster.restartLevel = true;
 		Application.LoadLevel (3);
+	}
+
+	/// <summary>
+	/// The game-over and pause panels' way back to the main menu, with the clock running again.
+	/// </summary>
+	public void goToMainMenu () {
+		Time.timeScale = 1;
+		Application.LoadLevel (1);
 	}
 
 	public void pauseGame () {

@@ -9,4 +9,11 @@ public class SelectionScreen : MonoBehaviour {
 	public bool checkOwnedBool (int itemId, string itemType) {
 		return itemId == 0 || PlayerPrefs.GetInt (itemType + "_" + itemId) == 1;
 	}
+
+	/// <summary>
+	/// The go button: on to the main level, which opens on its level select.
+	/// </summary>
+	public void loadMainLevel () {
+		Application.LoadLevel (3);
+	}
 }

@@ -4,7 +4,7 @@ using Xunit;
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
 /// <summary>
-/// Every test starts from an empty world, with the example's builders for scenes 0, 1 and 3.
+/// Every test starts from an empty world, with the example's builders for scenes 0 to 3.
 /// </summary>
 public abstract class GameTest {
 
@@ -12,6 +12,7 @@ public abstract class GameTest {
 		Host.reset ();
 		Host.scenes[0] = Scenes.startUp;
 		Host.scenes[1] = Scenes.mainMenu;
+		Host.scenes[2] = Scenes.selectionScreen;
 		Host.scenes[3] = Scenes.mainLevel;
 	}
 
@@ -24,6 +25,13 @@ public abstract class GameTest {
 		if (scene != 1) {
 			Application.LoadLevel (scene);
 		}
+		Host.step ();
+	}
+
+	/// <summary>Presses the level's button on scene 3's level select; it starts in the reloaded scene.</summary>
+	protected static void chooseLevel (int number) {
+		load (3);
+		level.startLevel (number);
 		Host.step ();
 	}
 

@@ -22,13 +22,15 @@ public class LevelFlowTests : GameTest {
 		return null;
 	}
 
-	/// <summary>Row, timer, customers at the delivery houses, drops 22 ahead, tour stopped.</summary>
+	/// <summary>The level select's choice reloads the scene: row, timer, customers at the delivery houses, drops 22 ahead, no tour.</summary>
 	[Fact]
 	public void startLevelPlaysItsRow () {
 		load (3);
-		SmoothFollow2 cam = find<SmoothFollow2> ("IntroCamera");
-		level.startLevel (30);
-		Transform aim = cam.curTarget;
+		MainLevelCtl select = level;
+		Assert.True (select.levelSelectPanel.activeSelf);
+		select.startLevel (30);
+		Host.step ();
+		Assert.NotSame (select, level);
 		int[,] t = level.getLevelArray ();
 		Assert.Equal (t[30, 0], level.passScore);
 		Assert.Equal ("" + t[30, 1], find<Text> ("TimeText").text);
@@ -38,7 +40,7 @@ public class LevelFlowTests : GameTest {
 		GameObject drop = waitFor (pool.pickupList);
 		Assert.Equal (heroZ + 22f, drop.transform.position.z, 2);
 		Host.run (2f);
-		Assert.Same (aim, cam.curTarget);
+		Assert.Null (find<SmoothFollow2> ("IntroCamera").curTarget);
 		Assert.True (int.Parse (find<Text> ("TimeText").text) < t[30, 1]);
 		List<GameObject> houses = pool.levelBlockCityList.FindAll (b => b.activeSelf && b.transform.FindChild ("PizzaTarget").gameObject.activeSelf);
 		Assert.Equal (t[30, 0], houses.Count);
@@ -52,8 +54,7 @@ public class LevelFlowTests : GameTest {
 	/// <summary>Pieces 9.6 apart with the finish shop among them; passed blocks off, one point each.</summary>
 	[Fact]
 	public void streetFollowsTheHero () {
-		load (3);
-		level.startLevel (1);
+		chooseLevel (1);
 		StreeSpawner s = find<StreeSpawner> ("LevelSpawner");
 		GameObject ender = GameObject.Find ("LevelBlockEnder"), shop = null;
 		int sent = 0;
@@ -84,8 +85,7 @@ public class LevelFlowTests : GameTest {
 	/// <summary>Counts down each second, ticks from 10 down to 0, then ends as time up.</summary>
 	[Fact]
 	public void timerEndsLevel () {
-		load (3);
-		level.startLevel (1);
+		chooseLevel (1);
 		List<AudioClip> ticks = find<AudioSource> ("Timer").played;
 		Host.run (50.5f);
 		Assert.Equal ("10", find<Text> ("TimeText").text);
@@ -111,10 +111,9 @@ public class LevelFlowTests : GameTest {
 	[InlineData (32, 2, 0, 1)]
 	public void endGameOutcome (int n, int type, int missed, int medal) {
 		Host.scenes[4] = () => { };
-		load (3);
+		chooseLevel (n);
 		MainLevelCtl l = level;
 		GameMaster m = master;
-		l.startLevel (n);
 		l.score = 7;
 		l.bucks = 4;
 		l.pizzasDelivered = l.passScore - missed;
@@ -143,8 +142,7 @@ public class LevelFlowTests : GameTest {
 	/// <summary>The game-over retry reloads scene 3 straight into the same level.</summary>
 	[Fact]
 	public void retryRestartsLevel () {
-		load (3);
-		level.startLevel (9);
+		chooseLevel (9);
 		level.setFinishType (1);
 		level.endGame ();
 		level.retryLevel ();
@@ -155,6 +153,24 @@ public class LevelFlowTests : GameTest {
 		Assert.Equal (9, level.getCurrentLevel ());
 		Assert.Equal (level.getLevelArray ()[9, 0], level.passScore);
 		Assert.Null (GameObject.Find ("LevelSelect"));
+	}
+
+	/// <summary>From the paused level back to the main menu with the clock running; Play leads on through the selection screen to the level select.</summary>
+	[Fact]
+	public void mainMenuLeadsBackToLevelSelect () {
+		chooseLevel (9);
+		level.pauseGame ();
+		level.pausePanel.GetComponent<PmBg> ().justStopTime ();
+		level.goToMainMenu ();
+		Host.step ();
+		Assert.Equal (1, Application.loadedLevel);
+		Assert.Equal (1, Time.timeScale);
+		find<MainMenuCtl> ("MainMenu").loadSelectionScreen ();
+		Host.step ();
+		find<SelectionScreen> ("SelectionScreen").loadMainLevel ();
+		Host.step ();
+		Assert.True (level.levelSelectPanel.activeSelf);
+		Assert.False (level.levelStarted);
 	}
 
 	/// <summary>Every row 1–73 fits the pools the example builds, in its area.</summary>

@@ -12,25 +12,36 @@ public class LightsSmallTests : GameTest {
 		return new GameObject (typeof (T).Name).AddComponent<T> ();
 	}
 
-	/// <summary>Lights on only at night (levels 17-24 of an area); n 0: bare ControlsCanvas.</summary>
+	/// <summary>Lights of scene 3 on only at night (levels 17-24 of an area), as chosen on the level select; n 0: bare ControlsCanvas.</summary>
 	[Theory]
 	[InlineData (16, false)]
 	[InlineData (17, true)]
 	[InlineData (0, false)]
 	public void lightsOnlyAtNight (int n, bool on) {
+		HeadLight headLight = null;
+		LightsOnOff lights = null;
+		System.Action placeLights = () => {
+			headLight = mk<HeadLight> ();
+			lights = mk<LightsOnOff> ();
+			headLight.transform.position = new Vector3 (5, 1, -20);
+		};
 		if (n > 0) {
+			Host.scenes[3] = () => {
+				Scenes.mainLevel ();
+				placeLights ();
+				headLight.hero = level.hero;
+			};
 			load (3);
 			level.startLevel (n);
-		} else if (n == 0) new GameObject ("ControlsCanvas");
-		var h = mk<HeadLight> ();
-		var l = mk<LightsOnOff> ();
-		if (n > 0) h.hero = level.hero;
-		h.transform.position = new Vector3 (5, 1, -20);
+		} else {
+			new GameObject ("ControlsCanvas");
+			placeLights ();
+		}
 		Host.step ();
-		Assert.Equal (new[] {on, on}, new[] {h.gameObject.activeSelf, l.gameObject.activeSelf});
+		Assert.Equal (new[] {on, on}, new[] {headLight.gameObject.activeSelf, lights.gameObject.activeSelf});
 		if (on) {
-			var p = level.hero.position;
-			near (new Vector3 (p.x, 1, p.z + 2.5f + p.y), h.transform.position);
+			Vector3 hero = level.hero.position;
+			near (new Vector3 (hero.x, 1, hero.z + 2.5f + hero.y), headLight.transform.position);
 		}
 	}
 
@@ -59,9 +70,6 @@ public class LightsSmallTests : GameTest {
 			Host.run (k == 0 ? 1.5f : 3);
 			Assert.Same (t[k % 3], c.curTarget);
 		}
-		level.startLevel (1);
-		Host.run (3);
-		Assert.Same (t[0], c.curTarget);
 	}
 
 	[Fact]

@@ -78,8 +78,7 @@ public class RewardsTests : GameTest {
 
 	[Fact]
 	public void pauseStopsClockUntilResume () {
-		load (3);
-		level.startLevel (1);
+		chooseLevel (1);
 		level.pauseGame ();
 		var an = level.pausePanel.GetComponent<Animator> ();
 		Assert.True (an.GetBool ("open"));
@@ -154,8 +153,7 @@ public class RewardsTests : GameTest {
 	[InlineData (41, 60, 7)]
 	[InlineData (72, 100, 12)]
 	public void endGameReportsAchievements (int lvl, int score, int count) {
-		load (3);
-		level.startLevel (lvl);
+		chooseLevel (lvl);
 		(level.score, level.bucks, level.pizzasDelivered) = (score, 3, level.passScore);
 		level.setFinishType (2);
 		level.endGame ();

@@ -38,7 +38,9 @@ public class ChasePickupTests : GameTest {
 		Host.run (1f);
 		Assert.True (p.sirenLight.activeSelf && car.GetComponent<AudioSource> ().enabled && gap (car, h) < 12);
 		Assert.Equal (0.24f, car.transform.position.y, 3);
-		GameObject van = make ("Van"), a = cow (), b = cow ();
+		GameObject van = make ("Van");
+		GameObject a = cow ();
+		GameObject b = cow ();
 		int n = 0;
 		foreach (var o in new[] {a, make ("body", van, "obstaclecar"), b}) {
 			car.SendMessage ("OnCollisionEnter", new Collision (o));
@@ -63,9 +65,12 @@ public class ChasePickupTests : GameTest {
 		var dog = make ("Dog");
 		var au = dog.AddComponent<AudioSource> ();
 		var r = dog.AddComponent<Rottweiler> ();
-		var an = (r.dogGO = make ("model", dog)).AddComponent<Animation> ();
-		var ps = (r.particleGO = make ("dust", dog)).AddComponent<ParticleSystem> ();
-		(r.dogModel = make ("mesh", dog)).AddComponent<SkinnedMeshRenderer> ();
+		r.dogGO = make ("model", dog);
+		var an = r.dogGO.AddComponent<Animation> ();
+		r.particleGO = make ("dust", dog);
+		var ps = r.particleGO.AddComponent<ParticleSystem> ();
+		r.dogModel = make ("mesh", dog);
+		r.dogModel.AddComponent<SkinnedMeshRenderer> ();
 		r.textures = new[] {new Texture2D (1, 1)};
 		r.barkSound = new AudioClip ("bark");
 		dog.transform.position = Vector3.forward * -10;
@@ -115,15 +120,22 @@ public class ChasePickupTests : GameTest {
 
 	[Fact]
 	public void reusedBlockRearranges () {
-		GameObject block = make ("Block"), piece = make ("Piece"), ramp = make ("Ramp"), bat = make ("Bat", null, "", false), crate = make ("Crate");
+		GameObject block = make ("Block");
+		GameObject piece = make ("Piece");
+		GameObject ramp = make ("Ramp");
+		GameObject bat = make ("Bat", null, "", false);
+		GameObject crate = make ("Crate");
 		Transform[] pts = {make ("P").transform, make ("P").transform};
-		pts[0].position = -(pts[1].position = Vector3.right * 3);
+		pts[1].position = Vector3.right * 3;
+		pts[0].position = -pts[1].position;
 		piece.transform.position = new Vector3 (0, 1, 2);
 		crate.transform.position = Vector3.up;
 		var mb = block.AddComponent<MoveBridge> ();
-		(mb.spawnPoints, mb.bridgePieces) = (pts, new[] {piece});
+		mb.spawnPoints = pts;
+		mb.bridgePieces = new[] {piece};
 		var mr = block.AddComponent<MoveRamp> ();
-		(mr.ramp, mr.rampTransforms) = (ramp, pts);
+		mr.ramp = ramp;
+		mr.rampTransforms = pts;
 		block.AddComponent<SpawnPickupAtPoint> ().batteryObj = bat;
 		block.AddComponent<ResetTransforms> ().gameObjs = new[] {crate.transform};
 		Host.step ();

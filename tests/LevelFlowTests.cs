@@ -56,7 +56,8 @@ public class LevelFlowTests : GameTest {
 	public void streetFollowsTheHero () {
 		chooseLevel (1);
 		StreeSpawner s = find<StreeSpawner> ("LevelSpawner");
-		GameObject ender = GameObject.Find ("LevelBlockEnder"), shop = null;
+		GameObject ender = GameObject.Find ("LevelBlockEnder");
+		GameObject shop = null;
 		int sent = 0;
 		for (int f = 0; f < 2000; f++) {
 			Host.step ();
@@ -179,7 +180,9 @@ public class LevelFlowTests : GameTest {
 		load (3);
 		int[,] t = level.getLevelArray ();
 		ObjectPool p = pool;
-		int res = p.levelBlockResList.Count, resRoads = p.levelBlockResRoadsList.Count, farmRoads = p.levelBlockFarmRoadsList.Count;
+		int res = p.levelBlockResList.Count;
+		int resRoads = p.levelBlockResRoadsList.Count;
+		int farmRoads = p.levelBlockFarmRoadsList.Count;
 		int[] blocks = {0, res, p.levelBlockCityList.Count, System.Math.Min (res, p.levelBlockFarmList.Count), System.Math.Min (res, p.levelBlockCityList.Count)};
 		int[] roads = {0, resRoads, resRoads, farmRoads, System.Math.Min (resRoads, farmRoads)};
 		for (int n = 1; n <= 73; n++) {

@@ -1,14 +1,15 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class LightsSmallTests : GameTest {
 
-	static void near (Vector3 e, Vector3 a) {
-		Assert.True ((e - a).magnitude < 1e-3f, e + " " + a);
+	static void near (Vector3 expected, Vector3 actual) {
+		Assert.True ((expected - actual).magnitude < 1e-3f, expected + " " + actual);
 	}
 
-	static T mk<T> () where T : Component, new() {
+	static T make<T> () where T : Component, new() {
 		return new GameObject (typeof (T).Name).AddComponent<T> ();
 	}
 
@@ -21,8 +22,8 @@ public class LightsSmallTests : GameTest {
 		HeadLight headLight = null;
 		LightsOnOff lights = null;
 		System.Action placeLights = () => {
-			headLight = mk<HeadLight> ();
-			lights = mk<LightsOnOff> ();
+			headLight = make<HeadLight> ();
+			lights = make<LightsOnOff> ();
 			headLight.transform.position = new Vector3 (5, 1, -20);
 		};
 		if (n > 0) {
@@ -47,39 +48,42 @@ public class LightsSmallTests : GameTest {
 
 	[Fact]
 	public void cameraFollowOnlyTurns () {
-		var c = mk<CameraFollow> ();
+		CameraFollow camera = make<CameraFollow> ();
 		Host.step ();
-		c.target = new GameObject ("T").transform;
-		c.target.position = new Vector3 (3, 4, 0);
+		camera.target = new GameObject ("Target").transform;
+		camera.target.position = new Vector3 (3, 4, 0);
 		Host.step ();
-		near (new Vector3 (.6f, .8f, 0), c.transform.forward);
-		near (Vector3.zero, c.transform.position);
+		near (new Vector3 (.6f, .8f, 0), camera.transform.forward);
+		near (Vector3.zero, camera.transform.position);
 	}
 
 	[Fact]
 	public void introTourCyclesTargets () {
 		load (3);
-		var c = find<SmoothFollow2> ("IntroCamera");
-		var t = c.GetComponent<IntroCamera> ().targets;
-		t[0].position = new Vector3 (40, 0, 0);
-		var p = c.transform.position;
+		SmoothFollow2 camera = find<SmoothFollow2> ("IntroCamera");
+		Transform[] targets = camera.GetComponent<IntroCamera> ().targets;
+		targets[0].position = new Vector3 (40, 0, 0);
+		Vector3 start = camera.transform.position;
 		Host.step ();
-		near (p + (new Vector3 (40, 5, -10) - p) * .04f, c.transform.position);
-		near ((t[0].position - c.transform.position).normalized, c.transform.forward);
-		for (int k = 0; k < 4; k++) {
-			Host.run (k == 0 ? 1.5f : 3);
-			Assert.Same (t[k % 3], c.curTarget);
+		near (start + (new Vector3 (40, 5, -10) - start) * .04f, camera.transform.position);
+		near ((targets[0].position - camera.transform.position).normalized, camera.transform.forward);
+		for (int stop = 0; stop < 4; stop++) {
+			Host.run (stop == 0 ? 1.5f : 3);
+			Assert.Same (targets[stop % 3], camera.curTarget);
 		}
 	}
 
 	[Fact]
 	public void menuCamerasCutInTurn () {
-		var c = new Camera[7];
-		for (int i = 0; i < 7; i++) (c[i] = mk<Camera> ()).enabled = i == 0;
-		mk<MainMenuCameraSwitcher> ().cameras = c;
+		Camera[] cameras = new Camera[7];
+		for (int i = 0; i < 7; i++) {
+			cameras[i] = make<Camera> ();
+			cameras[i].enabled = i == 0;
+		}
+		make<MainMenuCameraSwitcher> ().cameras = cameras;
 		Host.run (5.9f);
 		for (int i = 0; i < 8; i++) {
-			Assert.Same (c[System.Math.Min (i, 6)], Assert.Single (c, x => x.enabled));
+			Assert.Same (cameras[System.Math.Min (i, 6)], Assert.Single (cameras, camera => camera.enabled));
 			Host.run (.5f);
 		}
 	}
@@ -91,101 +95,107 @@ public class LightsSmallTests : GameTest {
 	[InlineData ("stopOpen", "open")]
 	[InlineData ("stopClose", "close")]
 	[InlineData ("justStopTime", "")]
-	public void animationEventsClearOneFlag (string evt, string flag) {
-		var a = mk<Animator> ();
-		var g = a.gameObject;
-		g.AddComponent<Announce> ();
-		g.AddComponent<GuiAnimation> ();
-		g.AddComponent<TextValue> ();
-		g.AddComponent<PmBg> ();
+	public void animationEventsClearOneFlag (string animationEvent, string flag) {
+		Animator animator = make<Animator> ();
+		GameObject owner = animator.gameObject;
+		owner.AddComponent<Announce> ();
+		owner.AddComponent<GuiAnimation> ();
+		owner.AddComponent<TextValue> ();
+		owner.AddComponent<PmBg> ();
 		string[] all = {"newHighScore", "pickup", "finishTally", "open", "close"};
-		foreach (string s in all) a.SetBool (s, true);
+		foreach (string name in all) {
+			animator.SetBool (name, true);
+		}
 		Host.step ();
-		a.SendMessage (evt);
-		Assert.Equal (all.Select (s => s != flag), all.Select (a.GetBool));
+		animator.SendMessage (animationEvent);
+		Assert.Equal (all.Select (name => name != flag), all.Select (animator.GetBool));
 		Assert.Equal (flag == "" ? 0 : 1, Time.timeScale);
 	}
 
 	[Fact]
 	public void guiElementShowsMenu () {
-		var e = mk<AudioSource> ().gameObject.AddComponent<GuiElement> ();
-		e.panelMain = new GameObject ("P");
-		e.panelMain.SetActive (false);
-		e.swishSound = new AudioClip ("s");
-		e.goodSound = new AudioClip ("g");
+		GuiElement element = make<AudioSource> ().gameObject.AddComponent<GuiElement> ();
+		element.panelMain = new GameObject ("Panel");
+		element.panelMain.SetActive (false);
+		element.swishSound = new AudioClip ("swish");
+		element.goodSound = new AudioClip ("good");
 		Host.step ();
-		e.playSwishSound ();
-		e.showMainMenu ();
-		Assert.True (e.panelMain.activeSelf);
-		Assert.Equal (new[] {e.swishSound, e.goodSound}, e.GetComponent<AudioSource> ().played);
+		element.playSwishSound ();
+		element.showMainMenu ();
+		Assert.True (element.panelMain.activeSelf);
+		Assert.Equal (new[] {element.swishSound, element.goodSound}, element.GetComponent<AudioSource> ().played);
 	}
 
 	[Fact]
 	public void figuresPlayTheirClips () {
-		Animation z = mk<Animation> (), t = mk<Animation> ();
-		z.gameObject.AddComponent<ZachStanding> ();
-		t.gameObject.AddComponent<TitleHero> ();
-		var seen = Enumerable.Range (0, 10).Select (i => {
+		Animation standing = make<Animation> ();
+		Animation title = make<Animation> ();
+		standing.gameObject.AddComponent<ZachStanding> ();
+		title.gameObject.AddComponent<TitleHero> ();
+		List<string> seen = Enumerable.Range (0, 10).Select (i => {
 			Host.run (2);
-			return t.playing;
+			return title.playing;
 		}).ToList ();
-		Assert.Equal ("hold_pizza", z.playing);
-		Assert.Equal (new[] {"turnleft", "turnright"}, seen.Distinct ().OrderBy (x => x));
-		AnimationState d = t["idle"], l = t["turnleft"], r = t["turnright"];
-		Assert.Equal (new[] {1, .1f, 2, 1, 2, 1}, new[] {d.layer, d.weight, l.layer, l.weight, r.layer, r.weight});
+		Assert.Equal ("hold_pizza", standing.playing);
+		Assert.Equal (new[] {"turnleft", "turnright"}, seen.Distinct ().OrderBy (clip => clip));
+		AnimationState idle = title["idle"];
+		AnimationState left = title["turnleft"];
+		AnimationState right = title["turnright"];
+		Assert.Equal (new[] {1, .1f, 2, 1, 2, 1}, new[] {idle.layer, idle.weight, left.layer, left.weight, right.layer, right.weight});
 	}
 
 	[Fact]
 	public void animatorScattersThenSettles () {
-		var a = mk<Animator> ();
-		a.gameObject.AddComponent<RandomStartFrame> ();
-		for (int k = 0; k < 2; k++) {
+		Animator animator = make<Animator> ();
+		animator.gameObject.AddComponent<RandomStartFrame> ();
+		for (int turn = 0; turn < 2; turn++) {
 			Host.step ();
-			float s = a.speed;
-			Assert.True (s % 1 == 0 && s < 2000);
+			float speed = animator.speed;
+			Assert.True (speed % 1 == 0 && speed < 2000);
 			Host.run (.4f);
-			Assert.Equal (s, a.speed);
+			Assert.Equal (speed, animator.speed);
 			Host.run (.2f);
-			Assert.InRange (a.speed, 1, 1.5f);
-			a.gameObject.SetActive (false);
-			a.gameObject.SetActive (true);
+			Assert.InRange (animator.speed, 1, 1.5f);
+			animator.gameObject.SetActive (false);
+			animator.gameObject.SetActive (true);
 		}
 	}
 
 	[Fact]
 	public void physicsStepsTurnAndPush () {
-		var r = mk<RotatorY> ();
-		r.speed = 90;
-		r.direction = -1;
-		var b = mk<Rigidbody> ();
-		b.gameObject.AddComponent<CrashForce> ();
-		b.transform.rotation = Quaternion.Euler (new Vector3 (0, 90, 0));
+		RotatorY rotator = make<RotatorY> ();
+		rotator.speed = 90;
+		rotator.direction = -1;
+		Rigidbody wreck = make<Rigidbody> ();
+		wreck.gameObject.AddComponent<CrashForce> ();
+		wreck.transform.rotation = Quaternion.Euler (new Vector3 (0, 90, 0));
 		Host.run (1);
-		near (new Vector3 (-1, 0, 0), r.transform.forward);
-		float n = b.force.y / 700;
-		Assert.InRange (n, 25, 26);
-		near (new Vector3 (0, 700, 300), b.force / n);
-		near (new Vector3 (0, 0, 1000), b.torque / n);
+		near (new Vector3 (-1, 0, 0), rotator.transform.forward);
+		float pushes = wreck.force.y / 700;
+		Assert.InRange (pushes, 25, 26);
+		near (new Vector3 (0, 700, 300), wreck.force / pushes);
+		near (new Vector3 (0, 0, 1000), wreck.torque / pushes);
 	}
 
 	[Theory]
 	[InlineData ("heroRagDoll")]
 	[InlineData ("ground")]
 	public void contactsSleepBodies (string tag) {
-		var s = mk<HighScore> ();
-		var hb = s.gameObject.AddComponent<Rigidbody> ();
-		var o = mk<Rigidbody> ();
-		var c = new Collision (o.gameObject);
-		var au = s.gameObject.AddComponent<AudioSource> ();
-		s.landSound = new AudioClip ("u");
-		(s.smokePuff = new GameObject ("P")).SetActive (false);
-		s.transform.position = new Vector3 (1, -3, 2);
-		o.tag = tag;
+		HighScore trophy = make<HighScore> ();
+		Rigidbody trophyBody = trophy.gameObject.AddComponent<Rigidbody> ();
+		Rigidbody other = make<Rigidbody> ();
+		Collision contact = new Collision (other.gameObject);
+		AudioSource audio = trophy.gameObject.AddComponent<AudioSource> ();
+		trophy.landSound = new AudioClip ("land");
+		trophy.smokePuff = new GameObject ("Puff");
+		trophy.smokePuff.SetActive (false);
+		trophy.transform.position = new Vector3 (1, -3, 2);
+		other.tag = tag;
 		Host.step ();
-		near (new Vector3 (1, .64f, 2), s.transform.position);
-		s.SendMessage ("OnCollisionEnter", c);
-		mk<MakeSleep> ().SendMessage ("OnCollisionEnter", c);
-		bool g = tag == "ground";
-		Assert.Equal (new object[] {g, g, g ? 1 : 0, !g}, new object[] {s.smokePuff.activeSelf, hb.IsSleeping (), au.played.Count, o.IsSleeping ()});
+		near (new Vector3 (1, .64f, 2), trophy.transform.position);
+		trophy.SendMessage ("OnCollisionEnter", contact);
+		make<MakeSleep> ().SendMessage ("OnCollisionEnter", contact);
+		bool ground = tag == "ground";
+		Assert.Equal (new object[] {ground, ground, ground ? 1 : 0, !ground}, new object[] {trophy.smokePuff.activeSelf, trophyBody.IsSleeping (), audio.played.Count, other.IsSleeping ()});
 	}
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using GooglePlayGames;
 using Soomla.Store;
@@ -6,119 +7,140 @@ using UnityEngine.UI;
 using Xunit;
 
 public class RewardsTests : GameTest {
-	static GameObject mk (string n, bool on = true, GameObject p = null) => Scenes.make (n, p, "Untagged", on);
+	static GameObject make (string name, bool active = true, GameObject parent = null) => Scenes.make (name, parent, "Untagged", active);
 
-	static GameObject prize (params int[] vs) {
-		var b = mk ("Prize");
-		b.AddComponent<AudioSource> ();
-		b.AddComponent<PrizeButton> ().prizes = vs.Select (v => mk ("prize" + v, true, b)).ToArray ();
-		return b;
+	static GameObject prize (params int[] values) {
+		GameObject button = make ("Prize");
+		button.AddComponent<AudioSource> ();
+		button.AddComponent<PrizeButton> ().prizes = values.Select (value => make ("prize" + value, true, button)).ToArray ();
+		return button;
 	}
 
-	static AwardLevelCtl award (int lvl, int colour) {
-		var g = mk ("GameMaster").AddComponent<GameMaster> ();
-		(g.currentLevel, g.medalColorWon) = (lvl, colour);
-		var ls = g.gameObject.AddComponent<LoadSelections> ();
-		ls.paintJobs = ls.topTextures = ls.pantsTextures = ls.shoeTextures = new[] {new Texture ()};
-		ls.basicShirtColors = ls.basicShoeColors = new Color32[1];
-		var a = mk ("Award").AddComponent<AwardLevelCtl> ();
-		a.gameObject.AddComponent<AudioSource> ();
-		a.gameHero = Scenes.outfitParts (mk ("Hero"));
-		mk ("model", true, a.gameHero).AddComponent<Animation> ();
-		a.cameras = new[] {mk ("c"), mk ("c"), mk ("c")};
-		foreach (var c in a.cameras) c.AddComponent<Camera> ().enabled = false;
-		a.standingPositions = new[] {mk ("s"), mk ("s"), mk ("s")};
-		for (int i = 0; i < 3; i++) a.standingPositions[i].transform.position = Vector3.right * (i + 1);
-		a.medalTextures = Enumerable.Range (0, 9).Select (i => new Texture2D (1, 1)).ToArray ();
-		a.medal = mk ("Medal", true, mk ("Holder", false));
-		a.medal.AddComponent<MeshRenderer> ();
-		(a.subTitleText, a.mainPanel, a.buttonLogin, a.buttonAchievement, a.buttonLeaderboard) = (mk ("Sub"), mk ("Panel", false), mk ("L"), mk ("A"), mk ("B"));
-		a.subTitleText.AddComponent<Text> ();
-		a.clickBlingSound = new AudioClip ("bling");
+	static AwardLevelCtl awardScene (int levelNumber, int colour) {
+		GameMaster gameMaster = make ("GameMaster").AddComponent<GameMaster> ();
+		gameMaster.currentLevel = levelNumber;
+		gameMaster.medalColorWon = colour;
+		LoadSelections outfit = gameMaster.gameObject.AddComponent<LoadSelections> ();
+		outfit.paintJobs = new[] {new Texture ()};
+		outfit.topTextures = outfit.paintJobs;
+		outfit.pantsTextures = outfit.paintJobs;
+		outfit.shoeTextures = outfit.paintJobs;
+		outfit.basicShirtColors = new Color32[1];
+		outfit.basicShoeColors = outfit.basicShirtColors;
+		AwardLevelCtl award = make ("Award").AddComponent<AwardLevelCtl> ();
+		award.gameObject.AddComponent<AudioSource> ();
+		award.gameHero = Scenes.outfitParts (make ("Hero"));
+		make ("model", true, award.gameHero).AddComponent<Animation> ();
+		award.cameras = new[] {make ("Camera"), make ("Camera"), make ("Camera")};
+		foreach (GameObject camera in award.cameras) {
+			camera.AddComponent<Camera> ().enabled = false;
+		}
+		award.standingPositions = new[] {make ("Stand"), make ("Stand"), make ("Stand")};
+		for (int i = 0; i < 3; i++) {
+			award.standingPositions[i].transform.position = Vector3.right * (i + 1);
+		}
+		award.medalTextures = Enumerable.Range (0, 9).Select (i => new Texture2D (1, 1)).ToArray ();
+		award.medal = make ("Medal", true, make ("Holder", false));
+		award.medal.AddComponent<MeshRenderer> ();
+		award.subTitleText = make ("Sub");
+		award.mainPanel = make ("Panel", false);
+		award.buttonLogin = make ("Login");
+		award.buttonAchievement = make ("Achievements");
+		award.buttonLeaderboard = make ("Leaderboards");
+		award.subTitleText.AddComponent<Text> ();
+		award.clickBlingSound = new AudioClip ("bling");
 		Host.step ();
-		return a;
+		return award;
 	}
 
 	[Theory]
 	[InlineData (5, 5, 5, 5)]
 	[InlineData (5, 5, 3, 0)]
 	[InlineData (0, 0, 0, 0)]
-	public void miniGamePaysThreeEqualPositives (int a, int b, int c, int pay) {
+	public void miniGamePaysThreeEqualPositives (int first, int second, int third, int pay) {
 		load (3);
-		var m = mk ("MiniGame").AddComponent<MiniGame> ();
-		var au = m.gameObject.AddComponent<AudioSource> ();
-		m.cashPS = m.gameObject.AddComponent<ParticleSystem> ();
-		m.gameOverPanel = level.gameOverPanel;
-		(m.miniGamePanel, m.finishCam, m.buttonContinueGO) = (mk ("Mini"), mk ("Cam"), mk ("Go", false));
-		m.finishCam.AddComponent<Camera> ().enabled = false;
-		(m.button1, m.button2, m.button3) = (prize (a, a, a), prize (b, b, b), prize (c, c, c));
-		(m.clapSound, m.celebrateSound, m.loseSound) = (new AudioClip ("clap"), new AudioClip ("yay"), new AudioClip ("lose"));
+		MiniGame miniGame = make ("MiniGame").AddComponent<MiniGame> ();
+		AudioSource audio = miniGame.gameObject.AddComponent<AudioSource> ();
+		miniGame.cashPS = miniGame.gameObject.AddComponent<ParticleSystem> ();
+		miniGame.gameOverPanel = level.gameOverPanel;
+		miniGame.miniGamePanel = make ("Mini");
+		miniGame.finishCam = make ("Cam");
+		miniGame.buttonContinueGO = make ("Go", false);
+		miniGame.finishCam.AddComponent<Camera> ().enabled = false;
+		miniGame.button1 = prize (first, first, first);
+		miniGame.button2 = prize (second, second, second);
+		miniGame.button3 = prize (third, third, third);
+		miniGame.clapSound = new AudioClip ("clap");
+		miniGame.celebrateSound = new AudioClip ("yay");
+		miniGame.loseSound = new AudioClip ("lose");
 		level.bonusPromptPanel.SetActive (true);
 		Host.step ();
-		foreach (var x in new[] {m.button1, m.button2, m.button3}) x.GetComponent<PrizeButton> ().buttonPress ();
+		foreach (GameObject button in new[] {miniGame.button1, miniGame.button2, miniGame.button3}) {
+			button.GetComponent<PrizeButton> ().buttonPress ();
+		}
 		Host.run (1);
 		Assert.Equal (new[] {pay, pay, pay}, new[] {level.bucks, master.totalBucksEarned, StoreInventory.GetItemBalance ("currency_bucks")});
 		Assert.Equal (pay > 0 ? pay + "" : "", find<Text> ("Tally1").text);
-		Assert.Equal (pay > 0 ? new[] {"clap", "yay"} : new[] {"lose"}, au.played.Select (s => s.name));
-		m.buttonContinue ();
-		Assert.True (m.buttonContinueGO.activeSelf && m.finishCam.GetComponent<Camera> ().enabled && level.gameOverPanel.activeSelf);
-		Assert.False (m.miniGamePanel.activeSelf || level.bonusPromptPanel.activeSelf);
+		Assert.Equal (pay > 0 ? new[] {"clap", "yay"} : new[] {"lose"}, audio.played.Select (clip => clip.name));
+		miniGame.buttonContinue ();
+		Assert.True (miniGame.buttonContinueGO.activeSelf && miniGame.finishCam.GetComponent<Camera> ().enabled && level.gameOverPanel.activeSelf);
+		Assert.False (miniGame.miniGamePanel.activeSelf || level.bonusPromptPanel.activeSelf);
 	}
 
 	[Fact]
 	public void prizeCyclesUntilPressed () {
-		var p = prize (1, 2, 3).GetComponent<PrizeButton> ();
-		Assert.Equal (3, Enumerable.Range (0, 12).Select (i => { Host.step (); return p.value; }).Distinct ().Count ());
-		p.buttonPress ();
-		int v = p.value;
+		PrizeButton button = prize (1, 2, 3).GetComponent<PrizeButton> ();
+		Assert.Equal (3, Enumerable.Range (0, 12).Select (i => { Host.step (); return button.value; }).Distinct ().Count ());
+		button.buttonPress ();
+		int value = button.value;
 		Host.run (1);
-		Assert.Equal (v, p.value);
-		Assert.Equal ("prize" + v, Assert.Single (p.prizes, x => x.activeSelf).name);
+		Assert.Equal (value, button.value);
+		Assert.Equal ("prize" + value, Assert.Single (button.prizes, shown => shown.activeSelf).name);
 	}
 
 	[Fact]
 	public void pauseStopsClockUntilResume () {
 		chooseLevel (1);
 		level.pauseGame ();
-		var an = level.pausePanel.GetComponent<Animator> ();
-		Assert.True (an.GetBool ("open"));
-		var pm = an.GetComponent<PmBg> ();
-		pm.justStopTime ();
-		pm.stopOpen ();
+		Animator animator = level.pausePanel.GetComponent<Animator> ();
+		Assert.True (animator.GetBool ("open"));
+		PmBg pauseMenu = animator.GetComponent<PmBg> ();
+		pauseMenu.justStopTime ();
+		pauseMenu.stopOpen ();
 		Host.run (3);
-		var t = find<Text> ("TimeText");
-		Assert.Equal ("60", t.text);
+		Text time = find<Text> ("TimeText");
+		Assert.Equal ("60", time.text);
 		level.resumeGame ();
-		Assert.True (an.GetBool ("close") && !an.GetBool ("open"));
+		Assert.True (animator.GetBool ("close") && !animator.GetBool ("open"));
 		Host.run (3);
-		Assert.Equal ("57", t.text);
+		Assert.Equal ("57", time.text);
 	}
 
 	[Fact]
 	public void awardSequenceRevealsMedal () {
-		var a = award (40, 2);
-		var an = a.gameHero.GetComponentInChildren<Animation> ();
-		System.Func<string> cams = () => string.Concat (a.cameras.Select (c => c.GetComponent<Camera> ().enabled ? 1 : 0));
-		Assert.Equal ("100", cams ());
-		Assert.False (a.buttonAchievement.activeSelf || a.buttonLeaderboard.activeSelf);
+		AwardLevelCtl award = awardScene (40, 2);
+		Animation animation = award.gameHero.GetComponentInChildren<Animation> ();
+		System.Func<string> cameras = () => string.Concat (award.cameras.Select (camera => camera.GetComponent<Camera> ().enabled ? 1 : 0));
+		Assert.Equal ("100", cameras ());
+		Assert.False (award.buttonAchievement.activeSelf || award.buttonLeaderboard.activeSelf);
 		Host.run (5.1f);
-		Assert.Equal ("010", cams ());
+		Assert.Equal ("010", cameras ());
 		Host.run (7);
-		Assert.Equal ("001", cams ());
-		Assert.Equal ("raisemedal", an.playing);
-		Assert.False (a.mainPanel.activeSelf);
+		Assert.Equal ("001", cameras ());
+		Assert.Equal ("raisemedal", animation.playing);
+		Assert.False (award.mainPanel.activeSelf);
 		Host.run (3);
-		Assert.True (a.mainPanel.activeSelf);
-		Assert.False (a.medal.activeInHierarchy);
-		an.Stop ();
+		Assert.True (award.mainPanel.activeSelf);
+		Assert.False (award.medal.activeInHierarchy);
+		animation.Stop ();
 		Host.step ();
-		Assert.True (a.medal.activeInHierarchy);
-		Assert.Equal ("bling", a.GetComponent<AudioSource> ().played.Single ().name);
-		a.googleLogin ();
+		Assert.True (award.medal.activeInHierarchy);
+		Assert.Equal ("bling", award.GetComponent<AudioSource> ().played.Single ().name);
+		award.googleLogin ();
 		Host.step ();
-		Assert.True (!a.buttonLogin.activeSelf && a.buttonAchievement.activeSelf && a.buttonLeaderboard.activeSelf);
-		a.butAchievement ();
-		a.butLeaderboards ();
+		Assert.True (!award.buttonLogin.activeSelf && award.buttonAchievement.activeSelf && award.buttonLeaderboard.activeSelf);
+		award.butAchievement ();
+		award.butLeaderboards ();
 		Assert.True (Social.achievementsShown && Social.leaderboardShown);
 	}
 
@@ -127,21 +149,25 @@ public class RewardsTests : GameTest {
 	[InlineData (16, 2, "Suburbia's silver", 1)]
 	[InlineData (48, 3, "Metropolitan's gold", 5)]
 	[InlineData (72, 0, "Countryside's gold", 8)]
-	public void medalByLevelHeroByColour (int lvl, int colour, string medal, int tex) {
-		var a = award (lvl, colour);
-		Assert.Equal (colour, (int) a.gameHero.transform.position.x);
-		Assert.EndsWith (" " + medal + " medal", a.subTitleText.GetComponent<Text> ().text);
-		Assert.Same (a.medalTextures[tex], a.medal.GetComponent<MeshRenderer> ().material.mainTexture);
+	public void medalByLevelHeroByColour (int levelNumber, int colour, string medal, int texture) {
+		AwardLevelCtl award = awardScene (levelNumber, colour);
+		Assert.Equal (colour, (int) award.gameHero.transform.position.x);
+		Assert.EndsWith (" " + medal + " medal", award.subTitleText.GetComponent<Text> ().text);
+		Assert.Same (award.medalTextures[texture], award.medal.GetComponent<MeshRenderer> ().material.mainTexture);
 	}
 
 	[Theory]
 	[InlineData (true, 1)]
 	[InlineData (false, 3)]
 	public void awardLeavesToMenuOrSelect (bool menu, int scene) {
-		var a = award (8, 1);
+		AwardLevelCtl award = awardScene (8, 1);
 		Host.scenes[scene] = () => {};
 		master.restartLevel = true;
-		if (menu) a.goToMainMenu (); else a.goToSelectLevel ();
+		if (menu) {
+			award.goToMainMenu ();
+		} else {
+			award.goToSelectLevel ();
+		}
 		Host.step ();
 		Assert.Equal (scene, Application.loadedLevel);
 		Assert.Equal (menu, master.restartLevel);
@@ -152,27 +178,29 @@ public class RewardsTests : GameTest {
 	[InlineData (8, 25, 2)]
 	[InlineData (41, 60, 7)]
 	[InlineData (72, 100, 12)]
-	public void endGameReportsAchievements (int lvl, int score, int count) {
-		chooseLevel (lvl);
-		(level.score, level.bucks, level.pizzasDelivered) = (score, 3, level.passScore);
+	public void endGameReportsAchievements (int levelNumber, int score, int count) {
+		chooseLevel (levelNumber);
+		level.score = score;
+		level.bucks = 3;
+		level.pizzasDelivered = level.passScore;
 		level.setFinishType (2);
 		level.endGame ();
 		Assert.Equal (count, Social.reportedProgress.Count);
-		var g = PlayGamesPlatform.Instance;
-		Assert.Equal (new[] {3, 3, 3}, g.achievementSteps.Values);
-		Assert.Equal (new uint[] {1, (uint) level.passScore}, new[] {"UNLOCK_LEVEL", "DELIVER_PIZZA"}.Select (e => g.Events.counts["EVENT_ID_" + e]));
+		PlayGamesPlatform games = PlayGamesPlatform.Instance;
+		Assert.Equal (new[] {3, 3, 3}, games.achievementSteps.Values);
+		Assert.Equal (new uint[] {1, (uint) level.passScore}, new[] {"UNLOCK_LEVEL", "DELIVER_PIZZA"}.Select (name => games.Events.counts["EVENT_ID_" + name]));
 	}
 
 	[Fact]
 	public void storeHoldsCatalogue () {
 		new GameObject ("GameMaster").AddComponent<GameMaster> ().startStoreSystem ();
-		var i = SoomlaStore.items;
-		var k = i.Values.OfType<VirtualCurrencyPack> ();
-		Assert.Equal (new[] {1500, 5000, 10000}, k.Select (x => x.CurrencyAmount));
-		Assert.All (k, x => Assert.IsType<VirtualCurrency> (i[x.CurrencyItemId]));
-		Assert.IsType<LifetimeVG> (i["bonuslevel"]);
-		var c = Assert.Single (SoomlaStore.categories);
-		Assert.Equal (new[] {"item_1", "bonuslevel", "supportdev"}, c.GoodItemIds);
-		Assert.All (c.GoodItemIds, g => Assert.IsAssignableFrom<VirtualGood> (i[g]));
+		Dictionary<string, VirtualItem> items = SoomlaStore.items;
+		IEnumerable<VirtualCurrencyPack> packs = items.Values.OfType<VirtualCurrencyPack> ();
+		Assert.Equal (new[] {1500, 5000, 10000}, packs.Select (pack => pack.CurrencyAmount));
+		Assert.All (packs, pack => Assert.IsType<VirtualCurrency> (items[pack.CurrencyItemId]));
+		Assert.IsType<LifetimeVG> (items["bonuslevel"]);
+		VirtualCategory category = Assert.Single (SoomlaStore.categories);
+		Assert.Equal (new[] {"item_1", "bonuslevel", "supportdev"}, category.GoodItemIds);
+		Assert.All (category.GoodItemIds, id => Assert.IsAssignableFrom<VirtualGood> (items[id]));
 	}
 }

@@ -32,13 +32,12 @@ public class LightsSmallTests : GameTest {
 				placeLights ();
 				headLight.hero = level.hero;
 			};
-			load (3);
-			level.startLevel (n);
+			chooseLevel (n);
 		} else {
 			new GameObject ("ControlsCanvas");
 			placeLights ();
+			Host.step ();
 		}
-		Host.step ();
 		Assert.Equal (new[] {on, on}, new[] {headLight.gameObject.activeSelf, lights.gameObject.activeSelf});
 		if (on) {
 			Vector3 hero = level.hero.position;

@@ -7,9 +7,11 @@ public class HeroDeliveryTests : GameTest {
 	HeroController hero;
 
 	void play (bool start = true) {
-		load (3);
-		if (start) level.startLevel (1);
-		Host.step ();
+		if (start) {
+			chooseLevel (1);
+		} else {
+			load (3);
+		}
 		hero = find<HeroController> ("GameHero");
 	}
 

@@ -148,6 +148,7 @@ public class LoadSelections : MonoBehaviour {
 				// Renderer.material gives this renderer its own material copy, so the change does
 				// not reach other objects sharing the asset.
 				meshColl.material.mainTexture = paintJobs [gameMaster.currentSkinID];
+				meshColl.material.color = Color.white;
 			}
 			else if(gameMaster.currentSkinID >= 3 && gameMaster.currentSkinID <= 12){
 				meshColl.material.mainTexture = paintJobs [3];
@@ -221,8 +222,7 @@ public class LoadSelections : MonoBehaviour {
 
 	/// <summary>
 	/// Works like loadSelections, but outfit and paint come from the snapshot taken by
-	/// matchSelections, while upgrades still come from gameMaster. Pants and shoes are shown based
-	/// on gameMaster's current IDs, yet textured from the snapshot IDs.
+	/// matchSelections, while upgrades still come from gameMaster.
 	/// </summary>
 	public void loadPreviewSelections(){
 		Debug.Log ("Loading Selections!!!!!!!!");
@@ -354,12 +354,12 @@ public class LoadSelections : MonoBehaviour {
 			helmet2.GetComponent<MeshRenderer>().material.color = basicHelmetColors[prevCurrentHelmetID-14];
 		}
 
-		if (gameMaster.currentPantsID >= 0){
+		if (prevCurrentPantsID >= 0){
 			pants1.GetComponent<SkinnedMeshRenderer>().enabled = true;
 			pants1.GetComponent<SkinnedMeshRenderer> ().material.mainTexture = pantsTextures [prevCurrentPantsID];
 		}
 
-		if (gameMaster.currentShoeID >= 0) {
+		if (prevCurrentShoeID >= 0) {
 			shoe1.GetComponent<SkinnedMeshRenderer>().enabled = true;
 			shoe1.GetComponent<SkinnedMeshRenderer> ().material.mainTexture = shoeTextures [0];
 			shoe1.GetComponent<SkinnedMeshRenderer>().material.color = basicShoeColors[prevCurrentShoeID];

@@ -26,6 +26,9 @@ public class OutfitSelectTests : GameTest {
 		Assert.Null (mat ("battery1").mainTexture);
 		Assert.Same (o.pantsTextures[2], mat ("pants1").mainTexture);
 		Assert.Equal ((Color)o.basicShoeColors[3], mat ("shoes1").color);
+		master.currentSkinID = 0;
+		o.loadSelections ();
+		Assert.Equal (Color.white, mat ("body").color);
 	}
 
 	/// c: body tint, 10+ for PS colours; skin 15 keeps the paint.
@@ -74,9 +77,11 @@ public class OutfitSelectTests : GameTest {
 		GameMaster m = master;
 		m.currentSkinID = 13;
 		m.currentTopID = m.currentHelmetID = m.currentShoeID = 0;
+		m.currentPantsID = -1;
 		o.loadSelections ();
 		o.loadPreviewSelections ();
 		Assert.Equal ((Color)o.scooterBSColors[4], mat ("body").color);
+		Assert.True (find<Renderer> ("pants1").enabled);
 		Assert.Equal ("010101", shown (wear));
 		Assert.Equal ((Color)o.basicShoeColors[3], mat ("shoes1").color);
 	}

@@ -62,7 +62,7 @@ public class CarSpawner : MonoBehaviour {
 			if (!objectPool.carsList[i].activeInHierarchy){
 				// Two free cars start at different negative x offsets from the spawner so they
 				// don't overlap at start.
-				objectPool.carsList[i].transform.position = new Vector3(transform.localPosition.x + Random.Range(-10,-15) ,transform.position.y,transform.position.z);
+				objectPool.carsList[i].transform.position = new Vector3(transform.position.x + Random.Range(-10,-15) ,transform.position.y,transform.position.z);
 				objectPool.carsList[i].transform.rotation = transform.rotation;
 				objectPool.carsList[i].SetActive(true);
 				objectPool.carsList[i].GetComponent<Car>().isMoving = true;
@@ -73,7 +73,7 @@ public class CarSpawner : MonoBehaviour {
 		
 		for (int i = 0; i < objectPool.carsList.Count; i++) {
 			if (!objectPool.carsList[i].activeInHierarchy){
-				objectPool.carsList[i].transform.position = new Vector3(transform.localPosition.x + Random.Range(-25,-30),transform.position.y,transform.position.z);
+				objectPool.carsList[i].transform.position = new Vector3(transform.position.x + Random.Range(-25,-30),transform.position.y,transform.position.z);
 				objectPool.carsList[i].transform.rotation = transform.rotation;
 				objectPool.carsList[i].SetActive(true);
 				objectPool.carsList[i].GetComponent<Car>().isMoving = true;

@@ -42,7 +42,7 @@ public class Rottweiler : MonoBehaviour
 				// back to idle.
 				if (Application.loadedLevel == 3) {
 						target = GameObject.Find ("GameHero").transform;
-						transform.rotation = new Quaternion (transform.rotation.x, transform.rotation.y, transform.rotation.z, UnityEngine.Random.Range (0, 360));
+						transform.Rotate (new Vector3 (0, UnityEngine.Random.Range (0, 360), 0));
 				}
 				// textures must hold at least one entry.
 				dogModel.GetComponent<SkinnedMeshRenderer> ().material.mainTexture = textures [UnityEngine.Random.Range (0, textures.Length)];

@@ -162,10 +162,10 @@ public class StreeSpawner : MonoBehaviour
 			bool alreadySpawned = false;
 			while(!alreadySpawned)
 			{
-				// The int overload excludes the upper bound, so maxRoadBlockIndex must be at least
-				// 1 and no greater than the list length. If every block in that range is active,
-				// this loop never ends and the frame hangs.
-				int blockIndex = Random.Range(0, maxRoadBlockIndex);
+				// The int overload excludes the upper bound, so maxRoadBlockIndex must be above
+				// minRoadBlockIndex and no greater than the list length. If every block in that
+				// range is active, this loop never ends and the frame hangs.
+				int blockIndex = Random.Range(minRoadBlockIndex, maxRoadBlockIndex);
 				if(levelBlockList[blockIndex].activeInHierarchy != true)
 				{
 					// 9.6 is the spacing along z between consecutive pieces, so each new piece
@@ -497,7 +497,7 @@ public class StreeSpawner : MonoBehaviour
 		bool alreadySpawned = false;
 		while(!alreadySpawned)
 		{
-			int blockIndex = Random.Range(0, maxBlockIndex);
+			int blockIndex = Random.Range(minBlockIndex, maxBlockIndex);
 			if(levelBlockList[blockIndex].activeInHierarchy != true)
 			{
 				levelBlockList[blockIndex].transform.position = new Vector3(0, 0, previousBlock.transform.position.z + 9.6f);
@@ -526,9 +526,9 @@ public class StreeSpawner : MonoBehaviour
 	
 	private void spawnAFinishBlock(List<GameObject> levelBlockList)
 	{
-		// Filler blocks take the first inactive pool entry below maxBlockIndex. When none is free,
-		// nothing is placed and previousBlock stays the same.
-		for(int i = 0; i < maxBlockIndex; i++)
+		// Filler blocks take the first inactive pool entry from minBlockIndex up to maxBlockIndex.
+		// When none is free, nothing is placed and previousBlock stays the same.
+		for(int i = minBlockIndex; i < maxBlockIndex; i++)
 		{	
 			if(levelBlockList[i].activeInHierarchy != true)
 			{

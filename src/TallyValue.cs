@@ -50,7 +50,7 @@ public class TallyValue : MonoBehaviour
 					audioS.PlayOneShot(tallyFinishedBadSound);
 					valueObjs[i].GetComponent<Text> ().text = "<color=red><b>"+startValues[i] + "</b></color>";
 				}
-				else{
+				else if(i != 3 || values[i] != 0){
 					audioS.PlayOneShot(tallyFinishedSound);
 				}
 				valueObjs[i].GetComponent<Animator>().SetBool ("finishTally", true);
@@ -61,7 +61,7 @@ public class TallyValue : MonoBehaviour
 			if(i == 3 && values[i] == 0)
 			{
 				audioS.PlayOneShot(tallyFinishedSound);
-				valueObjs[i].GetComponent<Text> ().text = "<color=lime><b>"+startValues[i] + "</b></color>";
+				valueObjs[i].GetComponent<Text> ().text = "<color=lime><b>"+values[i] + "</b></color>";
 			}
 
 		}

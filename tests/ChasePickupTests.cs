@@ -75,6 +75,7 @@ public class ChasePickupTests : GameTest {
 		r.barkSound = new AudioClip ("bark");
 		dog.transform.position = Vector3.forward * -10;
 		Host.step ();
+		dog.transform.rotation = Quaternion.identity;
 		dog.SendMessage ("OnTriggerEnter", h);
 		Host.run (1f);
 		Assert.True (r.chasing && ps.enableEmission && gap (dog, h) < 9.1f);

@@ -30,46 +30,42 @@ public class CowRunningSpawner : MonoBehaviour
 
 	private AudioSource audioS;
 
-	public CowRunningSpawner()
-	{
-	}
-
 	private void OnEnable()
 	{
-		this.audioS = base.gameObject.GetComponent<AudioSource>();
-		this.objectPool = GameObject.Find("GameMaster").GetComponent<ObjectPool>();
+		audioS = gameObject.GetComponent<AudioSource>();
+		objectPool = GameObject.Find("GameMaster").GetComponent<ObjectPool>();
 		// Spawning runs only in build index 3; elsewhere mainLevelController stays null, so Update
 		// never stops anything.
 		if (Application.loadedLevel == 3)
 		{
-			this.mainLevelController = GameObject.Find("ControlsCanvas").GetComponent<MainLevelCtl>();
-			base.StartCoroutine("spawnCows");
+			mainLevelController = GameObject.Find("ControlsCanvas").GetComponent<MainLevelCtl>();
+			StartCoroutine("spawnCows");
 		}
 	}
 
 	private void Update()
 	{
-		if (this.mainLevelController != null && this.mainLevelController.gameOver)
+		if (mainLevelController != null && mainLevelController.gameOver)
 		{
 			// Stopping by name works because the coroutine was started with the same string.
-			base.StopCoroutine("spawnCows");
+			StopCoroutine("spawnCows");
 		}
 	}
 
 	public void spawnACow()
 	{
 		// The moo plays even when the pool has no free cow; mooSounds must not be empty.
-		this.audioS.PlayOneShot(this.mooSounds[UnityEngine.Random.Range(0, (int)this.mooSounds.Length)]);
-		for (int i = 0; i < this.objectPool.cowsRunningList.Count; i++)
+		audioS.PlayOneShot(mooSounds[UnityEngine.Random.Range(0, mooSounds.Length)]);
+		for (int i = 0; i < objectPool.cowsRunningList.Count; i++)
 		{
-			if (!this.objectPool.cowsRunningList[i].activeInHierarchy)
+			if (!objectPool.cowsRunningList[i].activeInHierarchy)
 			{
-				this.objectPool.cowsRunningList[i].transform.position = base.transform.position;
-				this.objectPool.cowsRunningList[i].transform.rotation = base.transform.rotation;
-				this.objectPool.cowsRunningList[i].SetActive(true);
-				this.objectPool.cowsRunningList[i].GetComponent<CowRunning>().isMoving = true;
-				this.objectPool.cowsRunningList[i].GetComponent<CowRunning>().speed = this.cowSpeed;
-				this.objectPool.cowsRunningList[i].GetComponent<CowRunning>().animationRun();
+				objectPool.cowsRunningList[i].transform.position = transform.position;
+				objectPool.cowsRunningList[i].transform.rotation = transform.rotation;
+				objectPool.cowsRunningList[i].SetActive(true);
+				objectPool.cowsRunningList[i].GetComponent<CowRunning>().isMoving = true;
+				objectPool.cowsRunningList[i].GetComponent<CowRunning>().speed = cowSpeed;
+				objectPool.cowsRunningList[i].GetComponent<CowRunning>().animationRun();
 				break;
 			}
 		}
@@ -81,30 +77,30 @@ public class CowRunningSpawner : MonoBehaviour
 	/// </summary>
 	public void spawnInitialCars()
 	{
-		for (int i = 0; i < this.objectPool.cowsRunningList.Count; i++)
+		for (int i = 0; i < objectPool.cowsRunningList.Count; i++)
 		{
-			if (!this.objectPool.cowsRunningList[i].activeInHierarchy)
+			if (!objectPool.cowsRunningList[i].activeInHierarchy)
 			{
-				this.objectPool.cowsRunningList[i].transform.position = new Vector3(base.transform.localPosition.x + (float)UnityEngine.Random.Range(-10, -15), base.transform.position.y, base.transform.position.z);
-				this.objectPool.cowsRunningList[i].transform.rotation = base.transform.rotation;
-				this.objectPool.cowsRunningList[i].SetActive(true);
-				this.objectPool.cowsRunningList[i].GetComponent<CowRunning>().isMoving = true;
-				this.objectPool.cowsRunningList[i].GetComponent<CowRunning>().speed = this.cowSpeed;
-				this.objectPool.cowsRunningList[i].GetComponent<CowRunning>().animationRun();
+				objectPool.cowsRunningList[i].transform.position = new Vector3(transform.localPosition.x + UnityEngine.Random.Range(-10, -15), transform.position.y, transform.position.z);
+				objectPool.cowsRunningList[i].transform.rotation = transform.rotation;
+				objectPool.cowsRunningList[i].SetActive(true);
+				objectPool.cowsRunningList[i].GetComponent<CowRunning>().isMoving = true;
+				objectPool.cowsRunningList[i].GetComponent<CowRunning>().speed = cowSpeed;
+				objectPool.cowsRunningList[i].GetComponent<CowRunning>().animationRun();
 				break;
 			}
 		}
 		// This loop finds a different free entry because the first cow is already active.
-		for (int j = 0; j < this.objectPool.cowsRunningList.Count; j++)
+		for (int j = 0; j < objectPool.cowsRunningList.Count; j++)
 		{
-			if (!this.objectPool.cowsRunningList[j].activeInHierarchy)
+			if (!objectPool.cowsRunningList[j].activeInHierarchy)
 			{
-				this.objectPool.cowsRunningList[j].transform.position = new Vector3(base.transform.localPosition.x + (float)UnityEngine.Random.Range(-25, -30), base.transform.position.y, base.transform.position.z);
-				this.objectPool.cowsRunningList[j].transform.rotation = base.transform.rotation;
-				this.objectPool.cowsRunningList[j].SetActive(true);
-				this.objectPool.cowsRunningList[j].GetComponent<CowRunning>().isMoving = true;
-				this.objectPool.cowsRunningList[j].GetComponent<CowRunning>().speed = this.cowSpeed;
-				this.objectPool.cowsRunningList[j].GetComponent<CowRunning>().animationRun();
+				objectPool.cowsRunningList[j].transform.position = new Vector3(transform.localPosition.x + UnityEngine.Random.Range(-25, -30), transform.position.y, transform.position.z);
+				objectPool.cowsRunningList[j].transform.rotation = transform.rotation;
+				objectPool.cowsRunningList[j].SetActive(true);
+				objectPool.cowsRunningList[j].GetComponent<CowRunning>().isMoving = true;
+				objectPool.cowsRunningList[j].GetComponent<CowRunning>().speed = cowSpeed;
+				objectPool.cowsRunningList[j].GetComponent<CowRunning>().animationRun();
 				break;
 			}
 		}
@@ -115,17 +111,17 @@ public class CowRunningSpawner : MonoBehaviour
 		while (true)
 		{
 			// The delay is a float between minST and maxST seconds, by default 2 to 15.
-			yield return new WaitForSeconds(UnityEngine.Random.Range(this.minST, this.maxST));
-			for (int i = 0; i < this.objectPool.cowsRunningList.Count; i++)
+			yield return new WaitForSeconds(UnityEngine.Random.Range(minST, maxST));
+			for (int i = 0; i < objectPool.cowsRunningList.Count; i++)
 			{
-				if (!this.objectPool.cowsRunningList[i].activeInHierarchy)
+				if (!objectPool.cowsRunningList[i].activeInHierarchy)
 				{
-					this.objectPool.cowsRunningList[i].transform.position = base.transform.position;
-					this.objectPool.cowsRunningList[i].transform.rotation = base.transform.rotation;
-					this.objectPool.cowsRunningList[i].SetActive(true);
-					this.objectPool.cowsRunningList[i].GetComponent<CowRunning>().isMoving = true;
-					this.objectPool.cowsRunningList[i].GetComponent<CowRunning>().speed = this.cowSpeed;
-					this.objectPool.cowsRunningList[i].GetComponent<CowRunning>().animationRun();
+					objectPool.cowsRunningList[i].transform.position = transform.position;
+					objectPool.cowsRunningList[i].transform.rotation = transform.rotation;
+					objectPool.cowsRunningList[i].SetActive(true);
+					objectPool.cowsRunningList[i].GetComponent<CowRunning>().isMoving = true;
+					objectPool.cowsRunningList[i].GetComponent<CowRunning>().speed = cowSpeed;
+					objectPool.cowsRunningList[i].GetComponent<CowRunning>().animationRun();
 					break;
 				}
 			}

@@ -15,36 +15,32 @@ public class CowStanding : MonoBehaviour
 
 	public GameObject cowModel;
 
-	public CowStanding()
-	{
-	}
-
 	private void Destroy()
 	{
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	private void OnDisable()
 	{
-		base.CancelInvoke();
+		CancelInvoke();
 	}
 
 	private void OnEnable()
 	{
-		this.cowGObj.GetComponent<Animation>()["idle"].layer = 1;
-		this.cowGObj.GetComponent<Animation>()["walking"].layer = 1;
-		this.cowGObj.GetComponent<Animation>()["running"].layer = 1;
-		this.cowGObj.GetComponent<Animation>().CrossFade("idle");
+		cowGObj.GetComponent<Animation>()["idle"].layer = 1;
+		cowGObj.GetComponent<Animation>()["walking"].layer = 1;
+		cowGObj.GetComponent<Animation>()["running"].layer = 1;
+		cowGObj.GetComponent<Animation>().CrossFade("idle");
 		// Each activation from the pool picks a random skin, and textures must not be empty;
 		// reading material gives this renderer its own copy.
-		this.cowModel.GetComponent<SkinnedMeshRenderer>().material.mainTexture = this.textures[UnityEngine.Random.Range(0, (int)this.textures.Length)];
+		cowModel.GetComponent<SkinnedMeshRenderer>().material.mainTexture = textures[UnityEngine.Random.Range(0, textures.Length)];
 		// Hidden after 20 seconds; OnDisable drops the pending timer.
-		base.Invoke("Destroy", 20f);
+		Invoke("Destroy", 20f);
 	}
 
 	private void Start()
 	{
-		this.levelController = GameObject.Find("ControlsCanvas").GetComponent<MainLevelCtl>();
+		levelController = GameObject.Find("ControlsCanvas").GetComponent<MainLevelCtl>();
 	}
 
 	private void Update()

@@ -2,11 +2,6 @@ using UnityEngine;
 
 public class ZachStanding : MonoBehaviour {
 
-	public ZachStanding ()
-	{
-
-	}
-
 	// Use this for initialization
 	void Start ()
 	{

@@ -7,7 +7,7 @@ public class CarSpawnerParked : MonoBehaviour {
 	void Start () {
 		// The int Random.Range excludes its upper bound, so any index is valid. An empty cars
 		// array still throws here.
-		GameObject car = Instantiate (cars[Random.Range(0, cars.Length)], transform.position, transform.rotation) as GameObject;
+		Instantiate (cars[Random.Range(0, cars.Length)], transform.position, transform.rotation);
 	}
 	
 	void Update () {

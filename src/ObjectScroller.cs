@@ -32,11 +32,9 @@ public class ObjectScroller : MonoBehaviour {
 
 	public void createOwner ()
 	{
-		GameObject o;
 		// The customer is picked at random and placed at the spawn spot with its position and
 		// rotation.
-		o = Instantiate (customers[Random.Range(0, customers.Length)], customerSpawnSpot.position, customerSpawnSpot.rotation)as GameObject;
-		owner = o;
+		owner = Instantiate (customers[Random.Range(0, customers.Length)], customerSpawnSpot.position, customerSpawnSpot.rotation)as GameObject;
 
 	}
 

@@ -74,7 +74,7 @@ public class PizzaBox : MonoBehaviour {
 				}
 			}
 
-			GameObject s = Instantiate(successObject, other.gameObject.transform.position, new Quaternion(0, 0, 0, 0))as GameObject;
+			Instantiate(successObject, other.gameObject.transform.position, new Quaternion(0, 0, 0, 0));
 			// The float range is cast to int, so the tip comes out as 1, 2 or 3.
 			levelController.bucks += (int)Random.Range(minTip, maxTip);
 			levelController.pizzasDelivered ++;
@@ -99,7 +99,7 @@ public class PizzaBox : MonoBehaviour {
 	{
 		if (collision.gameObject.tag == "ground") 
 		{
-			GameObject s = Instantiate(splattObject, transform.position, transform.rotation)as GameObject;
+			Instantiate(splattObject, transform.position, transform.rotation);
 			Destroy(gameObject);
 
 		}

@@ -36,8 +36,7 @@ public class PrizeButton : MonoBehaviour
 						prizes [id].SetActive (true);
 						// Drops the first five characters of the name; the rest must parse as an
 						// int, or int.Parse throws.
-						string tmpValue = prizes [id].name.Remove (0, 5);
-						value = int.Parse (tmpValue);
+						value = int.Parse (prizes [id].name.Remove (0, 5));
 						if (id == (prizes.Length - 1)) {
 								id = 0;
 						} else {

@@ -21,13 +21,13 @@ public class RandomStartFrame : MonoBehaviour
 				animator = GetComponent<Animator> ();
 				// Random speed from 0 to 1999 for half a second scatters start poses, then it
 				// settles between 1 and 1.5.
-				animator.speed = (float)UnityEngine.Random.Range (0, 2000);
+				animator.speed = UnityEngine.Random.Range (0, 2000);
 				StartCoroutine ("normalizeTime");
 		}
 
 		IEnumerator normalizeTime ()
 		{
 				yield return new WaitForSeconds (0.5f);
-				animator.speed = (float)UnityEngine.Random.Range (1f, 1.5f);
+				animator.speed = UnityEngine.Random.Range (1f, 1.5f);
 		}
 }

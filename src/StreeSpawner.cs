@@ -258,7 +258,7 @@ public class StreeSpawner : MonoBehaviour
 	
 	public void spawnHighScoreObj()
 	{
-		GameObject highscore = Instantiate (highscoreObj, new Vector3(0, transform.position.y + 10f, heroObj.position.z + 15f), transform.rotation) as GameObject;
+		Instantiate (highscoreObj, new Vector3(0, transform.position.y + 10f, heroObj.position.z + 15f), transform.rotation);
 		
 	}
 	

@@ -137,9 +137,9 @@ public class LoadSelections : MonoBehaviour {
 		// Only body parts get the paint job. Children whose names start with these prefixes keep
 		// their own materials. The name prefix is read with Substring(0,3), which throws on any
 		// child name shorter than three characters.
-		foreach(MeshRenderer meshColl in scooter.GetComponentsInChildren<MeshRenderer>()) {
-			if(meshColl.gameObject.name.Substring(0,3) != "hel" && meshColl.gameObject.name.Substring(0,3) != "Eng" && meshColl.gameObject.name.Substring(0,3) != "Bag" &&
-				meshColl.gameObject.name.Substring(0,3) != "bat" && meshColl.gameObject.name.Substring(0,3) != "tri"){
+		foreach(MeshRenderer meshRenderer in scooter.GetComponentsInChildren<MeshRenderer>()) {
+			if(meshRenderer.gameObject.name.Substring(0,3) != "hel" && meshRenderer.gameObject.name.Substring(0,3) != "Eng" && meshRenderer.gameObject.name.Substring(0,3) != "Bag" &&
+				meshRenderer.gameObject.name.Substring(0,3) != "bat" && meshRenderer.gameObject.name.Substring(0,3) != "tri"){
 			// Skin IDs fall in three bands. IDs 0–2 each have their own paint texture. IDs 3–12
 			// share paintJobs[3], tinted by scooterBSColors[id-3], so ID 7 uses colour 4. IDs
 			// 13–14 share paintJobs[4], tinted by scooterPSColors[id-13]. Any other ID leaves the
@@ -147,16 +147,16 @@ public class LoadSelections : MonoBehaviour {
 			if(gameMaster.currentSkinID >= 0 && gameMaster.currentSkinID <= 2){
 				// Renderer.material gives this renderer its own material copy, so the change does
 				// not reach other objects sharing the asset.
-				meshColl.material.mainTexture = paintJobs [gameMaster.currentSkinID];
-				meshColl.material.color = Color.white;
+				meshRenderer.material.mainTexture = paintJobs [gameMaster.currentSkinID];
+				meshRenderer.material.color = Color.white;
 			}
 			else if(gameMaster.currentSkinID >= 3 && gameMaster.currentSkinID <= 12){
-				meshColl.material.mainTexture = paintJobs [3];
-				meshColl.material.color = scooterBSColors [gameMaster.currentSkinID-3];
+				meshRenderer.material.mainTexture = paintJobs [3];
+				meshRenderer.material.color = scooterBSColors [gameMaster.currentSkinID-3];
 			}
 			else if(gameMaster.currentSkinID >= 13 && gameMaster.currentSkinID <= 14){
-				meshColl.material.mainTexture = paintJobs [4];
-				meshColl.material.color = scooterPSColors [gameMaster.currentSkinID-13];
+				meshRenderer.material.mainTexture = paintJobs [4];
+				meshRenderer.material.color = scooterPSColors [gameMaster.currentSkinID-13];
 			}
 			}
 		}
@@ -298,20 +298,20 @@ public class LoadSelections : MonoBehaviour {
 			batteryUpgrades[6].GetComponent<MeshRenderer>().enabled = true;
 		}
 
-		foreach(MeshRenderer meshColl in scooter.GetComponentsInChildren<MeshRenderer>()) {
-			if(meshColl.gameObject.name.Substring(0,3) != "hel" && meshColl.gameObject.name.Substring(0,3) != "Eng" && meshColl.gameObject.name.Substring(0,3) != "Bag" &&
-				meshColl.gameObject.name.Substring(0,3) != "bat" && meshColl.gameObject.name.Substring(0,3) != "tri"){
+		foreach(MeshRenderer meshRenderer in scooter.GetComponentsInChildren<MeshRenderer>()) {
+			if(meshRenderer.gameObject.name.Substring(0,3) != "hel" && meshRenderer.gameObject.name.Substring(0,3) != "Eng" && meshRenderer.gameObject.name.Substring(0,3) != "Bag" &&
+				meshRenderer.gameObject.name.Substring(0,3) != "bat" && meshRenderer.gameObject.name.Substring(0,3) != "tri"){
 				if(prevCurrentSkinID >= 0 && prevCurrentSkinID <= 2){
-					meshColl.material.mainTexture = paintJobs [prevCurrentSkinID];
-					meshColl.material.color = scooterPSColors [0];
+					meshRenderer.material.mainTexture = paintJobs [prevCurrentSkinID];
+					meshRenderer.material.color = scooterPSColors [0];
 				}
 				else if(prevCurrentSkinID >= 3 && prevCurrentSkinID <= 12){
-					meshColl.material.mainTexture = paintJobs [3];
-					meshColl.material.color = scooterBSColors [prevCurrentSkinID-3];
+					meshRenderer.material.mainTexture = paintJobs [3];
+					meshRenderer.material.color = scooterBSColors [prevCurrentSkinID-3];
 				}
 				else if(prevCurrentSkinID >= 13 && prevCurrentSkinID <= 14){
-					meshColl.material.mainTexture = paintJobs [4];
-					meshColl.material.color = scooterPSColors [prevCurrentSkinID-13];
+					meshRenderer.material.mainTexture = paintJobs [4];
+					meshRenderer.material.color = scooterPSColors [prevCurrentSkinID-13];
 				}
 			}
 		}

@@ -10,7 +10,7 @@ public class PoliceCar : MonoBehaviour {
 	/// <summary>
 	/// Fixed Y the car is held at while it chases.
 	/// </summary>
-	private float constantHiehgt = 0.24f;
+	private float constantHeight = 0.24f;
 
 	public GameObject puffEffect;
 	public List <GameObject> poofObjList;
@@ -23,11 +23,11 @@ public class PoliceCar : MonoBehaviour {
 			poofObjList = new List<GameObject>();
 			for (int i = 0; i < puffAmount; i++)
 			{
-					GameObject tmpObj  = Instantiate (puffEffect) as GameObject;
-					tmpObj.transform.SetParent (transform.FindChild ("PoofParent"));
-					tmpObj.transform.position = transform.FindChild ("PoofParent").position;
-					tmpObj.SetActive (false);
-					poofObjList.Add (tmpObj);
+					GameObject puff = Instantiate (puffEffect) as GameObject;
+					puff.transform.SetParent (transform.FindChild ("PoofParent"));
+					puff.transform.position = transform.FindChild ("PoofParent").position;
+					puff.SetActive (false);
+					poofObjList.Add (puff);
 			}
 	}
 
@@ -47,7 +47,7 @@ public class PoliceCar : MonoBehaviour {
 			transform.rotation = Quaternion.Slerp(transform.rotation, _lookRotation, Time.deltaTime * 4);
 			transform.position += transform.forward * speed * Time.deltaTime;
 			// Height is pinned after moving, so collisions never lift or sink the car.
-			transform.position = new Vector3 (transform.position.x, constantHiehgt, transform.position.z);
+			transform.position = new Vector3 (transform.position.x, constantHeight, transform.position.z);
 			transform.rotation = new Quaternion (0f, transform.rotation.y, transform.rotation.z, transform.rotation.w);
 			
 		}

@@ -212,8 +212,8 @@ public class StreeSpawner : MonoBehaviour
 		while(true)
 		{
 			yield return new WaitForSeconds (Random.Range(7, 10));
-			bool spanwed = false;
-			while(!spanwed)
+			bool spawned = false;
+			while(!spawned)
 			{
 				// This retries random slots until it finds an inactive pickup. If the whole pool
 				// is active, the coroutine never yields again and the game stalls.
@@ -224,7 +224,7 @@ public class StreeSpawner : MonoBehaviour
 					objectPool.pickupList[index].transform.rotation = transform.rotation;
 					objectPool.pickupList[index].SetActive(true);
 					
-					spanwed = true;
+					spawned = true;
 				}
 			
 			}

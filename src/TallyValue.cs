@@ -29,7 +29,7 @@ public class TallyValue : MonoBehaviour
 
 		StartCoroutine("tallyScore", values);
 	}
-	// Courtoutines -------------------
+	// Coroutines -------------------
 	IEnumerator tallyScore(int[] values)
 	{
 		for(var i = 0; i < valueObjs.Length; i++){
